@@ -44,7 +44,7 @@ public class C_CabinaController : MonoBehaviour
 
     public void StartGame()
     {
-
+        for (int i = 0; i < 3; i++) c_instrumentCabina[i].StartGame();
     }
     public void ActivGame()
     {
