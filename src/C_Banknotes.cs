@@ -96,9 +96,7 @@ public class C_Banknotes : MonoBehaviour
     {
         if (_activ)
         {
-            // This stops a coroutine named "Move". The movement coroutine is called "IEMove", so
-            // this call has no effect on it.
-            StopCoroutine("Move");
+            StopCoroutine("IEMove");
             transform.localScale = new Vector3(0.8f, 0.8f, 1);
             mb_boxCollider.enabled = false;
 

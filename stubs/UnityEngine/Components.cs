@@ -73,7 +73,6 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         internal abstract void Bounds(out Vector3 min, out Vector3 max);
     }
 
@@ -95,7 +94,6 @@ namespace UnityEngine
     public class BoxCollider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
     }
 
     public static class Screen
@@ -109,7 +107,6 @@ namespace UnityEngine
     {
         public static Camera main { get; internal set; }
         public float orthographicSize = 1f;
-        public bool orthographic = true;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)

@@ -156,8 +156,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray()) if (c.name == methodName) Stop(c);
         }
 
-        public void StopCoroutine(Coroutine routine) { if (routine != null) Stop(routine); }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray()) Stop(c);
