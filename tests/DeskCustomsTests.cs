@@ -9,9 +9,7 @@ public class DeskCustomsTests
     /// <summary>From launch to the register open with its notes dealt.</summary>
     static void OpenRegister()
     {
-        Play.Launch();
-        Commands.Tap("player0");
-        Engine.Run(5.5f);
+        Play.ReachStage(0);
         Commands.Tap("MapIcon");
         Engine.Run(0.5f);
         Commands.Tap("France");

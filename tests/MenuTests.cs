@@ -59,13 +59,9 @@ public class MenuTests
         Play.ReachStage(3);
         Assert.Equal(2, Engine.log.Count(l => l == "YSupport: interstitial ad shown"));
 
-        Play.Launch(true);
+        Play.ReachStage(1, true);
         Assert.Equal(0f, Commands.Find("RemoveAds").transform.localScale.x);
         Assert.False(Commands.Find("RemoveAds").GetComponent<BoxCollider>().enabled);
-        Commands.Tap("player0");
-        Engine.Run(5.5f);
-        Play.Game.NextLevel(1);
-        Engine.Run(5.5f);
         Assert.DoesNotContain("YSupport: interstitial ad shown", Engine.log);
     }
 }

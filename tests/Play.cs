@@ -21,9 +21,9 @@ static class Play
     /// Launches, picks traveller 0, and hands the sequence on stage by stage as each stage's
     /// controller does with NextLevel, until the given stage has begun.
     /// </summary>
-    public static void ReachStage(int stage)
+    public static void ReachStage(int stage, bool storeAnswersBought = false)
     {
-        Launch();
+        Launch(storeAnswersBought);
         Commands.Tap("player0");
         Engine.Run(5.5f);
         for (int i = 1; i <= stage; i++)
