@@ -21,6 +21,7 @@ public class C_AircraftSpawner : MonoBehaviour {
 
     public void StartGame () {
 
+        _time = 0;
         RandomDirection();
     }
 

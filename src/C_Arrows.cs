@@ -85,9 +85,9 @@ public class C_Arrows : MonoBehaviour {
             mh_arrow[7].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[7].localPosition.z);
             mh_arrow[8].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[8].localPosition.z);
 
-            mh_arrow[9].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[8].localPosition.z);
-            mh_arrow[10].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[8].localPosition.z);
-            mh_arrow[11].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[8].localPosition.z);
+            mh_arrow[9].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[9].localPosition.z);
+            mh_arrow[10].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[10].localPosition.z);
+            mh_arrow[11].localPosition = new Vector3 (0, ac_activ.Evaluate (_step), mh_arrow[11].localPosition.z);
 
             yield return null;
         }

@@ -36,6 +36,7 @@ public class C_BoltInstrument : MonoBehaviour
     private float _time;
     private int _count;
     private bool _activ;
+    private bool _return;
 
 
     public void StartGame()
@@ -59,6 +60,7 @@ public class C_BoltInstrument : MonoBehaviour
         _count += 1;
         c_particle.ActivParticle(transform.position, 0.1f);
         _activ = false;
+        _return = false;
         // Stops any return or drag motion before the reload animation repositions the tool.
         StopAllCoroutines();
         transform.localPosition = new Vector3(-1, 0, 0);
@@ -69,8 +71,14 @@ public class C_BoltInstrument : MonoBehaviour
     {
         _time = 0;
         C_Audio.f_PlayOneShot(66);
-        // Stopped by name, which only works because IEReturn is started by name.
+        // Stopped by name, which only works because IEReturn is started by name. A return cut
+        // short hands the wrench back at once.
         StopCoroutine("IEReturn");
+        if (_return)
+        {
+            _return = false;
+            _activ = true;
+        }
     }
     private void OnMouseDrag()
     {
@@ -164,6 +172,7 @@ public class C_BoltInstrument : MonoBehaviour
     {
         C_Audio.f_PlayOneShot(66);
         _activ = false;
+        _return = true;
         var _xPos = new Keyframe(0, transform.localPosition.x);
         var _yPos = new Keyframe(0, transform.localPosition.y);
         ac_returnX.MoveKey(0, _xPos);
@@ -176,6 +185,7 @@ public class C_BoltInstrument : MonoBehaviour
             transform.localPosition = new Vector3(ac_returnX.Evaluate(_step), ac_returnY.Evaluate(_step), 0);
             yield return null;
         }
+        _return = false;
         _activ = true;
     }
 }

@@ -14,6 +14,7 @@ public class C_Buble : MonoBehaviour
     {
         gameObject.SetActive(true);
         transform.localPosition = new Vector3(0, -2.5f, 0);
+        transform.localScale = new Vector3(1, 1, 1);
         _used = false;
     }
 

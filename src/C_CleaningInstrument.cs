@@ -28,12 +28,14 @@ public class C_CleaningInstrument : MonoBehaviour
         transform.localPosition = new Vector3(0.23f, 0.4f, -3.1f);
         transform.localScale = new Vector3(0.6f, 0.6f, 1f);
         _count = 0;
+        mh_boxCollider.enabled = true;
         StartCoroutine("IEActivInstrument");
     }
 
     private void OnMouseDown()
     {
         mh_boxCollider.enabled = false;
+        StopCoroutine("IEReturn");
         c_arrows.DiectivArrow();
         C_Audio.f_PlayOneShot(26);
         C_Audio.f_SetPeriod(52, 0.68f);
@@ -100,6 +102,8 @@ public class C_CleaningInstrument : MonoBehaviour
         // never in the middle of a drag.
         if (_count == 5)
         {
+            // The leaving sponge can't be grabbed, so the stage hands on once.
+            mh_boxCollider.enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             StartCoroutine("IEDone");

@@ -49,6 +49,7 @@ public class C_RegInstrumentCabina : MonoBehaviour
         c_mudCabina[1].StartGame();
         _count = 0;
         _activSaund = false;
+        GetComponent<BoxCollider>().enabled = true;
         StartCoroutine("IEActivGame");
     }
     public void Count(Vector3 pos)
@@ -154,6 +155,9 @@ public class C_RegInstrumentCabina : MonoBehaviour
         // after a release.
         if (_count == 2)
         {
+            // The leaving cloth can't be grabbed, so its slide-out runs to the end and hands on
+            // once.
+            GetComponent<BoxCollider>().enabled = false;
             C_Audio.f_PlayOneShot(13);
             c_particle.NextPlayer();
             c_cabinaController.NextInstrument();

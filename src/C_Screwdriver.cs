@@ -197,6 +197,7 @@ public class C_Screwdriver : MonoBehaviour
                 if (_count < 5)
                 {
                     _used = false;
+                    StopCoroutine("IEReturn");
                     StartCoroutine("IEReturn");
                 }
             }

@@ -135,10 +135,10 @@ public class C_SortingController : MonoBehaviour
     {
         float _step = 0.0f;
 
-        // The curve is rewritten each time so it runs from the current width to 0.1 more, e.g. 0.3
-        // to 0.4.
+        // The curve is rewritten each time so it runs from the current width to 0.1 for each bag
+        // sorted so far, e.g. 0.3 to 0.4, even while an earlier fill is still running.
         Keyframe startKey = new Keyframe(0.0f, mh_progresBar.localScale.x);
-        Keyframe endKey = new Keyframe(1.0f, mh_progresBar.localScale.x + 0.1f);
+        Keyframe endKey = new Keyframe(1.0f, _count * 0.1f);
         _progressBarAdd.MoveKey(0, startKey);
         _progressBarAdd.MoveKey(1, endKey);
 

@@ -91,6 +91,7 @@ public class C_Subjects : MonoBehaviour
 
     private void OnMouseDrag()
     {
+        StopCoroutine("IEReturn");
         var _pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // A fixed z puts the dragged item at a known depth, whatever ScreenToWorldPoint returned
         // for it.

@@ -172,14 +172,14 @@ public class C_TamognyController : MonoBehaviour
             yield return null;
         }
         // The belt cycles through sprites 0 to 2 at about seven frames a second, and the index is
-        // reset once it goes over 2 so that it stays inside the three-entry array.
+        // reset once it reaches 3 so that it stays inside the three-entry array.
         float _index = 0;
         _step = 0f;
         while (_step < 1)
         {
             _step += 0.6f * Time.deltaTime;
             _index += 7f*Time.deltaTime;
-            if (_index > 2f)
+            if (_index >= 3f)
             {
                 _index = 0;
             }
@@ -196,7 +196,7 @@ public class C_TamognyController : MonoBehaviour
         {
             _step += 0.5f * Time.deltaTime;
             _index += 7f * Time.deltaTime;
-            if (_index > 2f)
+            if (_index >= 3f)
             {
                 _index = 0;
             }

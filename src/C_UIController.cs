@@ -231,6 +231,10 @@ public class C_UIController : MonoBehaviour {
             mc_buttonDradetec.DiectivButton ();
             mc_buttonRate.DiectivButton ();
 
+            if (mc_buttonAds._activ) {
+                mc_buttonAds.DiectivButton ();
+            }
+
             c_playerStart [0].DiactivStart ();
 			c_playerStart[1].DiactivStart(); 
 			c_playerStart[2].DiactivStart(); 
@@ -248,6 +252,10 @@ public class C_UIController : MonoBehaviour {
             mc_buttonDradetec.DiectivButton ();
             mc_buttonRate.DiectivButton ();
 
+            if (mc_buttonAds._activ) {
+                mc_buttonAds.DiectivButton ();
+            }
+
             c_playerStart [0].DiactivStart ();
 			c_playerStart[1].DiactivStart(); 
 			c_playerStart[2].DiactivStart(); 
@@ -264,6 +272,10 @@ public class C_UIController : MonoBehaviour {
             mc_buttonQuit.DiectivButton ();
             mc_buttonDradetec.DiectivButton ();
             mc_buttonRate.DiectivButton ();
+
+            if (mc_buttonAds._activ) {
+                mc_buttonAds.DiectivButton ();
+            }
 
             c_playerStart [0].DiactivStart ();
 			c_playerStart[1].DiactivStart(); 

@@ -31,6 +31,7 @@ public class MenuTests
         Play.Launch();
         Commands.Tap(button);
         Assert.False(Play.Shown("player0"));
+        Assert.False(Commands.Find("RemoveAds").GetComponent<BoxCollider>().enabled);
         Engine.Run(5.5f);
         Assert.False(Play.Shown("Menu"));
         Assert.True(Play.Shown("Registration"));

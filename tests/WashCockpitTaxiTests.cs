@@ -12,14 +12,20 @@ public class WashCockpitTaxiTests
         Engine.Run(after);
     }
 
-    /// <summary>Reaches the cockpit, wipes both patches with the cloth and takes the wrench.</summary>
-    static void TakeWrench()
+    /// <summary>Reaches the cockpit and wipes both patches with the cloth, then plays on for the given seconds.</summary>
+    static void WipePatches(float after)
     {
         Play.ReachStage(6);
         Commands.Tap("ClothIcon");
         Engine.Run(1.5f);
         Hold("Cloth", "MudPatch0", 7.5f, 0.6f);
-        Hold("Cloth", "MudPatch1", 7.5f, 3f);
+        Hold("Cloth", "MudPatch1", 7.5f, after);
+    }
+
+    /// <summary>Wipes both patches and takes the wrench.</summary>
+    static void TakeWrench()
+    {
+        WipePatches(3f);
         Commands.Tap("WrenchIcon");
         Engine.Run(1.5f);
     }
@@ -40,6 +46,20 @@ public class WashCockpitTaxiTests
         Assert.True(Play.Shown("Cleaning"));
         Assert.Contains("DoneLevelEffect", ParticleSystem.played);
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void SpongeGrabbedWhileReturningHandsOnOnce()
+    {
+        Play.ReachStage(4);
+        for (int i = 0; i < 3; i++) Hold("Sponge", "Spot" + i, 1.2f, 0.6f);
+        Hold("Sponge", "Spot4", 0.8f, 0.6f);
+        Hold("Sponge", "Spot3", 1.2f, 0.6f);
+        Commands.Drag("Sponge", "WashAircraft", 0.1f);
+        Hold("Sponge", "Spot4", 0.1f, 3f);
+        Assert.False(Commands.Find("Spot4").activeSelf);
+        Assert.True(Play.Shown("Washcloth"));
+        Assert.False(Play.Shown("Shower"));
     }
 
     [Fact]
@@ -78,6 +98,20 @@ public class WashCockpitTaxiTests
         Assert.True(Play.Shown("Menu"));
         Assert.NotSame(taxi, Commands.Find("Taxi"));
         Assert.Empty(Engine.errors);
+    }
+
+    /// <summary>The cloth tapped as it leaves hands on once; the wrench grabbed on its way back still sets a bolt.</summary>
+    [Fact]
+    public void ToolsGrabbedWhileMovingStillWork()
+    {
+        WipePatches(0.7f);
+        Commands.Tap("Cloth");
+        Commands.Tap("WrenchIcon");
+        Engine.Run(3f);
+        Assert.True(Play.Shown("ScrewdriverIconLock"));
+        Commands.Drag("Wrench", "Windshield", 0.2f);
+        Hold("Wrench", "Bolt1", 1.3f, 1f);
+        Assert.Equal("boltSet", SpriteOf("Bolt1"));
     }
 
     [Fact]
