@@ -12,6 +12,11 @@ public class C_RepairAircraftController : MonoBehaviour
     [SerializeField] private BoxCollider mh_boxCollider;
 
     /// <summary>
+    /// The stage that a tap opens.
+    /// </summary>
+    protected virtual int NextStage => 4;
+
+    /// <summary>
     /// Blocks taps until ActivGame switches the collider on.
     /// </summary>
     public void StartGame()
@@ -34,7 +39,7 @@ public class C_RepairAircraftController : MonoBehaviour
 
         c_particle.DoneLevel();
         C_Audio.f_PlayOneShot(14);
-        c_gameMananger.NextLevel(4);
+        c_gameMananger.NextLevel(NextStage);
     }
 
     public void DiectivGame()
